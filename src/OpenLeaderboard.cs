@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class OpenLeaderboard : MonoBehaviour {
+	public bool useThisLevelName;
+	public GameObject UIManager;
+
+	private string levelID;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	public void ShowAllLeaderboard () {
+		// Counts leaderboard opens in PlayerPrefs and reports the new total to analytics.
+		int daliyBonusCount = PlayerPrefs.GetInt("OpenLeaderboard");
+		PlayerPrefs.SetInt("OpenLeaderboard",daliyBonusCount+1);
+		ServiceManager.SendAnalyticsEventHit("gameplay","OpenLeaderboard", (daliyBonusCount+1).ToString(),1);
+		ServiceManager.ShowAllLeaderboard();
+
+	}
+
+	public void ShowThisLevelLeaderboard () {
+		// Does nothing unless useThisLevelName is set. The current game mode name serves as the
+		// leaderboard ID.
+		if (useThisLevelName) {
+		levelID = UIManager.GetComponent<RecordManager> ().gameMode;
+		ServiceManager.Leaderboard leaderboard = UIManager.GetComponent<StringNameToLeaderboard> ().GetLeaderboard (levelID);
+		ServiceManager.ShowLeaderboardByID (levelID);
+		}
+	}
+}

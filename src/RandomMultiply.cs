@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// Delegates to the shared RandomNumber on UIManager with this operator's curve, randomValue and
+/// randomRange.
+/// </summary>
+public class RandomMultiply : MonoBehaviour {
+
+	public int curve;
+	public int randomValue;
+	public int randomRange;
+	public GameObject UIManager;
+
+	private RandomNumber randomNumber;
+	// Use this for initialization
+	void Start () {
+		randomNumber = UIManager.GetComponent<RandomNumber> ();
+	}
+	public int RandomA (int currentPoint) {
+		
+		
+		int result = randomNumber.CreateRandomNumber (curve, randomValue, currentPoint, randomRange);
+		return result;
+	}
+	
+	/// <summary>
+	/// Gives 0..topLimit-1, and 0 when topLimit is 0.
+	/// </summary>
+	public int RandomB(int topLimit)
+	{
+		return (Random.Range (0, topLimit));
+	}
+	public int RandomResult(int result, int currentPoint){
+		
+		int newResult = randomNumber.GetRandomedResult (result, currentPoint);
+		return  newResult;
+	}
+}

@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Uses the same ascending generators; RandomOrder fills slots in reverse so the series reads
+/// descending.
+/// </summary>
+public class SortDescending : MonoBehaviour
+{
+	public Int32 curve;
+	public Int32 randomValue;
+	public Int32 randomRange;
+	public GameObject UIManager;
+	private RandomSort randomSort;
+	
+	void Start ()
+	{
+		randomSort = UIManager.GetComponent<RandomSort>();
+	}
+	public Int32 RandomFirst (Int32 currentPoint)
+	{
+		Int32 result;
+		result = randomSort.RandomAscendingFirst(curve, randomValue, currentPoint, randomRange);
+		return result;
+	}
+
+	public Int32 RandomNext (Int32 min, Int32 currentPoint)
+	{
+		Int32 result;
+		// Each earlier slot is at least 2 above the slot after it.
+		result = randomSort.RandomAscendingNext(min + 1, currentPoint);
+		return result;
+	}
+}
