@@ -177,7 +177,8 @@ public class LoadModeData : MonoBehaviour {
         // change text
         introText.text = description;
 
-        // button actions
+        // button actions: the listener of a mode whose intro was cancelled goes first
+        introOKButton.onClick.RemoveAllListeners();
         introOKButton.onClick.AddListener(() => {
             // pass data
             SetNextSceneParam1(param1);

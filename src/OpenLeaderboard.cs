@@ -20,12 +20,12 @@ public class OpenLeaderboard : MonoBehaviour {
 	}
 
 	public void ShowThisLevelLeaderboard () {
-		// Does nothing unless useThisLevelName is set. The current game mode name serves as the
-		// leaderboard ID.
+		// Does nothing unless useThisLevelName is set. The current game mode name picks the
+		// leaderboard.
 		if (useThisLevelName) {
 		levelID = UIManager.GetComponent<RecordManager> ().gameMode;
 		ServiceManager.Leaderboard leaderboard = UIManager.GetComponent<StringNameToLeaderboard> ().GetLeaderboard (levelID);
-		ServiceManager.ShowLeaderboardByID (levelID);
+		ServiceManager.ShowLeaderboardByID (leaderboard);
 		}
 	}
 }

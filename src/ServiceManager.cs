@@ -111,6 +111,23 @@ public class ServiceManager : MonoBehaviour {
         GooglePlayManager.instance.showLeaderBoardById(leaderboardID);
     }
 
+    /// <summary>
+    /// Opens the board of a Leaderboard value, mapped to its Android ID as SubmitScoreToLeaderboard
+    /// maps it.
+    /// </summary>
+    public static void ShowLeaderboardByID (Leaderboard leaderboard) {
+        switch (leaderboard) {
+            case Leaderboard.HyperSubtract: ShowLeaderboardByID(androidLeaderboardHyperSubtract); break;
+            case Leaderboard.MultiplyAdvance: ShowLeaderboardByID(androidLeaderboardMultiplyAdvance); break;
+            case Leaderboard.PerfectSort: ShowLeaderboardByID(androidLeaderboardPerfectSort); break;
+            case Leaderboard.PlusAdvance: ShowLeaderboardByID(androidLeaderboardPlusAdvance); break;
+            case Leaderboard.PlusMastery: ShowLeaderboardByID(androidLeaderboardPlusMastery); break;
+            case Leaderboard.SortAdvance: ShowLeaderboardByID(androidLeaderboardSortAdvance); break;
+            case Leaderboard.SubtractAdvance: ShowLeaderboardByID(androidLeaderboardSubtractAdvance); break;
+            case Leaderboard.SwiftMultiply: ShowLeaderboardByID(androidLeaderboardSwiftMultiply); break;
+        }
+    }
+
     public static void ShowAllLeaderboard () {
         GooglePlayManager.instance.showLeaderBoardsUI();
     }

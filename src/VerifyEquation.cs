@@ -55,12 +55,12 @@ public class VerifyEquation : MonoBehaviour
 				levelEquation.SlideOut();
 			} else {
 				gameOver = true;
-				// Only an answer of -9999 plays the wrong sound; every other mismatch plays the
-				// time-out sound and increments the persisted "_Lose" counter.
+				// An answer of -9999 is a timeout and plays the time-out sound; every other mismatch
+				// plays the wrong sound and increments the persisted "_Lose" counter.
 				if(answer == -9999) {
-					sfxManager.PlayWrongSound();
-				} else {
 					sfxManager.PlayTimeOutSound();
+				} else {
+					sfxManager.PlayWrongSound();
 					Int32 loseNum = PlayerPrefs.GetInt(gameRecord.gameMode + "_Lose");
 					PlayerPrefs.SetInt(gameRecord.gameMode + "_Lose", loseNum + 1);
 					
