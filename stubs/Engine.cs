@@ -41,7 +41,6 @@ namespace UnityEngine {
                 Debug.LogError("Level '" + name + "' couldn't be loaded");
                 return false;
             }
-            foreach (GameObject gameObject in objects) gameObject.destroyed = true;
             routines.Clear();
             objects = new List<GameObject>();
             Application.loadedLevelName = name;
@@ -80,7 +79,7 @@ namespace UnityEngine {
                 if (result is IEnumerator steps) StartCoroutine(behaviour, steps);
             }
             foreach (MonoBehaviour behaviour in Behaviours().Where(b => b.started).ToList()) {
-                if (!behaviour.gameObject.destroyed) behaviour.GetType().GetMethod("Update", Flags, null, Type.EmptyTypes, null)?.Invoke(behaviour, null);
+                behaviour.GetType().GetMethod("Update", Flags, null, Type.EmptyTypes, null)?.Invoke(behaviour, null);
             }
             foreach (Routine routine in routines.ToList()) {
                 if (!routine.endOfFrame && routine.yieldFrame < frame && time >= routine.resumeTime) Step(routine);
@@ -100,7 +99,7 @@ namespace UnityEngine {
             | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
 
         static IEnumerable<MonoBehaviour> Behaviours() {
-            return objects.ToList().Where(o => o.activeInHierarchy && !o.destroyed)
+            return objects.ToList().Where(o => o.activeInHierarchy)
                 .SelectMany(o => o.components.OfType<MonoBehaviour>().ToList());
         }
 
@@ -111,7 +110,7 @@ namespace UnityEngine {
         }
 
         static void Step(Routine routine) {
-            if (routine.owner.gameObject.destroyed || !routine.steps.MoveNext()) {
+            if (!routine.steps.MoveNext()) {
                 routines.Remove(routine);
                 return;
             }

@@ -12,7 +12,6 @@ namespace UnityEngine {
         public string name;
         public readonly Transform transform;
         internal readonly List<Component> components = new List<Component>();
-        internal bool destroyed;
         bool active = true;
 
         public GameObject(string name) {
