@@ -282,6 +282,7 @@ public static class Scenes {
         MakeButton("AllLeaderboards", gameOver, () => allLeaderboards.OpenLeaderboard(""));
         MakeButton("Share", gameOver, share.ShareScreenshotToFB);
         MakeButton("RatePage", gameOver, ratePage.OpenPage);
+        MakeButton("ResetRecord", gameOver, record.ResetRecord);
         scene.loadingPanel = LoadingPanel();
 
         record.autoLoadGameMode = true;

@@ -307,12 +307,23 @@ public class JobTests {
 
     [Fact]
     public void ResetRecordTakesTheModesStarsOffTheTotal() {
-        Load("quickcalculate", "quickmultiply", 3, ("quickmultiply_beststar", 3), ("quickmultiply_bestpoint", 30), ("totalstar", 10));
-        Wait(0.1f);
-        Find("UIManager").GetComponent<RecordManager>().ResetRecord();
-        Assert.Equal(7, Pref("totalstar"));
-        Assert.Equal(0, Pref("quickmultiply_beststar"));
-        Assert.Equal(0, Pref("quickmultiply_bestpoint"));
+        Load("quickcalculate", "quickplus", 1, ("quicksubtract_beststar", 2), ("totalstar", 3));
+        Wait(1.5f);
+        for (int i = 0; i < 5; i++) {
+            Answer(true);
+            Wait(1.5f);
+        }
+        Answer(false);
+        Wait(2);
+        Assert.Equal(1, Pref("quickplus_beststar"));
+        Click("ResetRecord");
+        Assert.Equal(2, Pref("totalstar"));
+        Assert.Equal(0, Pref("quickplus_beststar"));
+        Assert.Equal(0, Pref("quickplus_bestpoint"));
+        Click("Home");
+        Wait(2);
+        Assert.Equal("2", Text("TotalStar"));
+        Assert.Equal("lockedStar", Find("Mode1Star1").GetComponent<Image>().sprite.name);
     }
 
     [Fact]
