@@ -10,7 +10,6 @@ using UnityEngine.UI;
 namespace UnityEngine {
     public static class Engine {
         class Routine {
-            public MonoBehaviour owner;
             public IEnumerator steps;
             public double resumeTime;
             public int yieldFrame;
@@ -76,7 +75,7 @@ namespace UnityEngine {
             foreach (MonoBehaviour behaviour in Behaviours().Where(b => !b.started).ToList()) {
                 behaviour.started = true;
                 object result = behaviour.GetType().GetMethod("Start", Flags, null, Type.EmptyTypes, null)?.Invoke(behaviour, null);
-                if (result is IEnumerator steps) StartCoroutine(behaviour, steps);
+                if (result is IEnumerator steps) StartCoroutine(steps);
             }
             foreach (MonoBehaviour behaviour in Behaviours().Where(b => b.started).ToList()) {
                 behaviour.GetType().GetMethod("Update", Flags, null, Type.EmptyTypes, null)?.Invoke(behaviour, null);
@@ -103,8 +102,8 @@ namespace UnityEngine {
                 .SelectMany(o => o.components.OfType<MonoBehaviour>().ToList());
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator steps) {
-            Routine routine = new Routine { owner = owner, steps = steps };
+        internal static void StartCoroutine(IEnumerator steps) {
+            Routine routine = new Routine { steps = steps };
             routines.Add(routine);
             Step(routine);
         }

@@ -68,7 +68,7 @@ namespace UnityEngine {
     public class MonoBehaviour : Behaviour {
         internal bool started;
 
-        public void StartCoroutine(IEnumerator routine) { Engine.StartCoroutine(this, routine); }
+        public void StartCoroutine(IEnumerator routine) { Engine.StartCoroutine(routine); }
     }
 
     public class Transform : Component {
