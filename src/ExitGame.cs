@@ -23,9 +23,9 @@ public class ExitGame : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// GetKey is true on every frame the key is held. backedToGameOver makes the game-over path
-		// run only once.
-		if(Input.GetKey (KeyCode.Escape))
+		// GetKeyDown is true only on the frame the key goes down, so a held key acts once.
+		// backedToGameOver makes the game-over path run only once.
+		if(Input.GetKeyDown (KeyCode.Escape))
 		{
 			if(backButtonAction == BackButtonAction.backToPreviousScene)
 			{

@@ -49,7 +49,11 @@ namespace UnityEngine {
 
         public static GameObject Find(string name) { return objects.FirstOrDefault(o => o.name == name); }
 
-        public static void Press(KeyCode key) { Input.escape = key == KeyCode.Escape; }
+        /// <summary>Presses the key and holds it down for this many frames.</summary>
+        public static void Press(KeyCode key, int frames = 1) {
+            Input.escapeDown = key == KeyCode.Escape;
+            Input.escapeFrames = Input.escapeDown ? frames : 0;
+        }
 
         /// <summary>Clicks the active, interactable button of that name; false when there is none.</summary>
         public static bool Click(string name) {
@@ -88,7 +92,8 @@ namespace UnityEngine {
                 Step(routine);
             }
 
-            Input.escape = false;
+            Input.escapeDown = false;
+            if (Input.escapeFrames > 0) Input.escapeFrames--;
             Input.mouseDown = false;
             if (pendingLevel != null) Load(pendingLevel);
             else if (pendingAsync != null && pendingAsync.allowSceneActivation) Load(pendingAsync.sceneName);

@@ -235,8 +235,10 @@ namespace UnityEngine {
     }
 
     public static class Input {
-        internal static bool escape, mouseDown;
-        public static bool GetKey(KeyCode key) { return key == KeyCode.Escape && escape; }
+        internal static bool escapeDown, mouseDown;
+        internal static int escapeFrames;
+        public static bool GetKey(KeyCode key) { return key == KeyCode.Escape && escapeFrames > 0; }
+        public static bool GetKeyDown(KeyCode key) { return key == KeyCode.Escape && escapeDown; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
     }
 }

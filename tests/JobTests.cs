@@ -251,8 +251,9 @@ public class JobTests {
     public void BackKeyQuitsReturnsOrEndsTheRound() {
         Load("credits");
         Wait(0.1f);
-        Engine.Press(KeyCode.Escape);
-        Wait(0.1f);
+        // Held for six frames, as a finger holds it.
+        Engine.Press(KeyCode.Escape, 6);
+        Wait(0.2f);
         Assert.Equal("selectmode", Application.loadedLevelName);
         Assert.False(Engine.HasQuit);
         Engine.Press(KeyCode.Escape);
