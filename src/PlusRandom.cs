@@ -43,7 +43,6 @@ public class PlusRandom : MonoBehaviour {
 	//Random a result to be displayed 
 	public int GetRandomedResult(int result, int currentPoint)
 	{
-		baseLeapStep = leapStep;
 		result += Random.Range(0 - ((currentPoint/leapStep)+baseLeapStep), (currentPoint/leapStep)+baseLeapStep);
 		Debug.Log(" result = " + result);
 		return result;

@@ -88,4 +88,27 @@ public class RuleTests {
         Assert.Equal(0, Count("[sound] timeout"));
         Assert.Equal(1, Pref("quickplus2_Lose"));
     }
+
+    [Fact]
+    public void LeapStepGrowsFromTheBaseStepEachRound() {
+        Load("quickcalculate", "quickplus", 1);
+        UnityEngine.GameObject holder = new UnityEngine.GameObject("Random");
+        PlusRandom plus = holder.AddComponent<PlusRandom>();
+        SubtractRandom subtract = holder.AddComponent<SubtractRandom>();
+        MultiplyRandom multiply = holder.AddComponent<MultiplyRandom>();
+        plus.leapStep = subtract.leapStep = multiply.leapStep = 5;
+        Wait(0.1f);
+        plus.RandomA(20);
+        plus.GetRandomedResult(100, 20);
+        plus.RandomA(20);
+        subtract.RandomA(20);
+        subtract.GetRandomedResult(100, 20);
+        subtract.RandomA(20);
+        multiply.RandomA(20);
+        multiply.GetRandomedResult(100, 20);
+        multiply.RandomA(20);
+        Assert.Equal(new[] { 9, 9, 9 }, new[] { plus.leapStep, subtract.leapStep, multiply.leapStep });
+        // The spread of a shown result is the score over the grown step plus the base step.
+        Assert.Equal((93, 106), Spread(() => plus.GetRandomedResult(100, 20)));
+    }
 }
