@@ -12,9 +12,9 @@ public class OpenLeaderboard : MonoBehaviour {
 	
 	public void ShowAllLeaderboard () {
 		// Counts leaderboard opens in PlayerPrefs and reports the new total to analytics.
-		int daliyBonusCount = PlayerPrefs.GetInt("OpenLeaderboard");
-		PlayerPrefs.SetInt("OpenLeaderboard",daliyBonusCount+1);
-		ServiceManager.SendAnalyticsEventHit("gameplay","OpenLeaderboard", (daliyBonusCount+1).ToString(),1);
+		int openCount = PlayerPrefs.GetInt("OpenLeaderboard");
+		PlayerPrefs.SetInt("OpenLeaderboard",openCount+1);
+		ServiceManager.SendAnalyticsEventHit("gameplay","OpenLeaderboard", (openCount+1).ToString(),1);
 		ServiceManager.ShowAllLeaderboard();
 
 	}

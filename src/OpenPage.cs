@@ -36,17 +36,17 @@ public class OpenPage : MonoBehaviour {
 	/// </summary>
 	private bool CheckPackageAppIsPresent(string package) {
 		
-		AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity");
-		AndroidJavaObject packageManager = ca.Call<AndroidJavaObject> ("getPackageManager");
+		AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject> ("getPackageManager");
 		AndroidJavaObject appList = packageManager.Call<AndroidJavaObject> ("getInstalledPackages", 0);
 		
 		
 		int num = appList.Call<int>("size");
 		for (int i = 0; i < num; i++) {
 			AndroidJavaObject appinfo = appList.Call<AndroidJavaObject>("get",i);
-			string packageNew = appinfo.Get<string>("packageName");
-			if (packageNew.CompareTo(package)== 0) {
+			string packageName = appinfo.Get<string>("packageName");
+			if (packageName.CompareTo(package)== 0) {
 				return true;
 			}
 		}

@@ -18,9 +18,9 @@ public class RandomNumber : MonoBehaviour {
 		int result2;
 
 		// A score of 30 gives 2*3+4 = 10, so the shown value lies in result-10..result+9.
-		int denominator = 2 * Mathf.RoundToInt(currentPoint / 10f) + 4;
+		int spread = 2 * Mathf.RoundToInt(currentPoint / 10f) + 4;
 
-		result2 = Random.Range (result - denominator, result + denominator);
+		result2 = Random.Range (result - spread, result + spread);
 		
 		return result2;
 	}

@@ -42,15 +42,15 @@ public class ShowRecord : MonoBehaviour {
 
         // Star counts become zero-based starLocation indexes. Zero stars is clamped to index 0, so
         // 0 and 1 star share a position.
-        int temp_c = currentStar - 1;
-        int temp_b = bestStar - 1;
+        int currentStarIndex = currentStar - 1;
+        int bestStarIndex = bestStar - 1;
 
-        if (temp_c < 0) temp_c = 0;
-        if (temp_b < 0) temp_b = 0;
+        if (currentStarIndex < 0) currentStarIndex = 0;
+        if (bestStarIndex < 0) bestStarIndex = 0;
 
         // The new-score marker sits 50 units above its star location and the best-score marker 16
         // units below its own.
-        newPointIndicator.transform.position = new Vector3(starLocation[temp_c].transform.position.x, starLocation[temp_c].transform.position.y + 50, 0);
-        bestPointIndicator.transform.position = new Vector3(starLocation[temp_b].transform.position.x, starLocation[temp_b].transform.position.y - 16, 0);
+        newPointIndicator.transform.position = new Vector3(starLocation[currentStarIndex].transform.position.x, starLocation[currentStarIndex].transform.position.y + 50, 0);
+        bestPointIndicator.transform.position = new Vector3(starLocation[bestStarIndex].transform.position.x, starLocation[bestStarIndex].transform.position.y - 16, 0);
     }
 }
