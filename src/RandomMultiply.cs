@@ -17,10 +17,7 @@ public class RandomMultiply : MonoBehaviour {
 		randomNumber = UIManager.GetComponent<RandomNumber> ();
 	}
 	public int RandomA (int currentPoint) {
-		
-		
-		int result = randomNumber.CreateRandomNumber (curve, randomValue, currentPoint, randomRange);
-		return result;
+		return randomNumber.CreateRandomNumber (curve, randomValue, currentPoint, randomRange);
 	}
 	
 	/// <summary>
@@ -31,8 +28,6 @@ public class RandomMultiply : MonoBehaviour {
 		return (Random.Range (0, topLimit));
 	}
 	public int RandomResult(int result, int currentPoint){
-		
-		int newResult = randomNumber.GetRandomedResult (result, currentPoint);
-		return  newResult;
+		return randomNumber.GetRandomedResult (result, currentPoint);
 	}
 }

@@ -31,8 +31,8 @@ public class ShowRecord : MonoBehaviour {
 
         // Progress is a fraction of stepPoints[4], capped at 1. For example, 150 points against
         // 300 gives 0.5.
-        float bestProgress = (float)PlayerPrefs.GetInt(recordManager.gameMode + "_bestpoint") / (float)countStar.stepPoints[4];
-        float currentProgress = (float)currentPoint / (float)countStar.stepPoints[4];
+        float bestProgress = (float)PlayerPrefs.GetInt(recordManager.gameMode + "_bestpoint") / countStar.stepPoints[4];
+        float currentProgress = (float)currentPoint / countStar.stepPoints[4];
 
         if (bestProgress > 1) bestProgress = 1;
         if (currentProgress > 1) currentProgress = 1;

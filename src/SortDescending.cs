@@ -19,16 +19,12 @@ public class SortDescending : MonoBehaviour
 	}
 	public Int32 RandomFirst (Int32 currentPoint)
 	{
-		Int32 result;
-		result = randomSort.RandomAscendingFirst(curve, randomValue, currentPoint, randomRange);
-		return result;
+		return randomSort.RandomAscendingFirst(curve, randomValue, currentPoint, randomRange);
 	}
 
 	public Int32 RandomNext (Int32 min, Int32 currentPoint)
 	{
-		Int32 result;
 		// Each earlier slot is at least 2 above the slot after it.
-		result = randomSort.RandomAscendingNext(min + 1, currentPoint);
-		return result;
+		return randomSort.RandomAscendingNext(min + 1, currentPoint);
 	}
 }
