@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using System.Collections.Generic;
 
 /// <summary>
 /// Stores per-mode best points and stars in PlayerPrefs, keyed by the mode name, and reports them.
@@ -17,7 +16,6 @@ public class RecordManager : MonoBehaviour {
 	public Sprite pugHappyFace;
 	public Sprite pugSadFace;
 	public Boolean hasNewRecord;
-	private static Dictionary<String, Int32> na;
 	
 	void Start () {
 		if (autoLoadGameMode) {

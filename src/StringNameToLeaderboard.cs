@@ -1,9 +1,6 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class StringNameToLeaderboard : MonoBehaviour {
-    private static Dictionary<string, int> nb;
-
     /// <summary>
     /// Maps a mode's prefsName to its leaderboard, with names ending in "2" going to the Advance
     /// boards. Any unlisted name, null included, falls back to PerfectSort, the same board as
