@@ -183,7 +183,7 @@ public class RandomEquation : MonoBehaviour
 		// Jumps the panel instantly past the opposite edge so the following MoveTo brings it in
 		// from the other side.
 		iTween.MoveBy(equation, iTween.Hash("x", slideDistance * -2.5 * direction, "time", 0));
-		iTween.MoveTo(equation, iTween.Hash("x", -0f + slideDistance * direction / -2.0f, "easeType", "easeInOutExpo", "loopType", "none", "delay", .1, "time", slideTime, "oncompletetarget", gameObject, "oncomplete", "StartCountingTime"));
+		iTween.MoveTo(equation, iTween.Hash("x", slideDistance * direction / -2.0f, "easeType", "easeInOutExpo", "loopType", "none", "delay", .1, "time", slideTime, "oncompletetarget", gameObject, "oncomplete", "StartCountingTime"));
 	}
 	
 	private void StartCountingTime()

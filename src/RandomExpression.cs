@@ -193,7 +193,7 @@ public class RandomExpression : MonoBehaviour {
 		));
 
 		iTween.MoveTo (expressions, iTween.Hash(
-			"x", 0f+(slideDistance*direction/-2),
+			"x", slideDistance*direction/-2,
 			"easeType", "easeInOutExpo",
 			"loopType", "none",
 			"delay", .1,

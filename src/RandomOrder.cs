@@ -166,7 +166,7 @@ public class RandomOrder : MonoBehaviour
 	private void SlideIn ()
 	{
 		iTween.MoveBy (buttons, iTween.Hash ("x", slideDistance * -2.5 * direction, "time", 0));
-		iTween.MoveTo (buttons, iTween.Hash ("x", -0f + slideDistance * direction / -2.0f, "easeType", "easeInOutExpo", "loopType", "none", "delay", .1, "time", slideTime, "oncompletetarget", gameObject, "oncomplete", "StartCountingTime"));
+		iTween.MoveTo (buttons, iTween.Hash ("x", slideDistance * direction / -2.0f, "easeType", "easeInOutExpo", "loopType", "none", "delay", .1, "time", slideTime, "oncompletetarget", gameObject, "oncomplete", "StartCountingTime"));
 	}
 	
 	private void StartCountingTime ()
