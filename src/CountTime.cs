@@ -13,7 +13,7 @@ public class CountTime : MonoBehaviour {
 	public bool isCounting;
 	public Button[] answerButton;
 	
-	private string gamemode;
+	private string sceneName;
 	private float timeRatio;
 	private float timeBarLength;
 	private RecordManager gameRecord;
@@ -26,7 +26,7 @@ public class CountTime : MonoBehaviour {
 		// The full width is captured once. The bar scales by the remaining fraction, e.g. 1.5 of 3
 		// seconds gives half width.
 		timeBarLength = timeBar.rectTransform.sizeDelta.x;
-		gamemode = Application.loadedLevelName;
+		sceneName = Application.loadedLevelName;
 	}
 	
 	// Update is called once per frame
@@ -51,18 +51,18 @@ public class CountTime : MonoBehaviour {
 					answerButton[i].interactable = false;
 				}
 				
-				if(gamemode == "quickcalculate")
+				if(sceneName == "quickcalculate")
 				{
 					// "timeout" matches none of the solution letters, so VerifyResult takes the
 					// losing path.
 					UIManager.GetComponent<VerifyExpression>().VerifyResult("timeout");
 				}
 				
-				else if(gamemode == "quicksort" || gamemode =="quicksort2")
+				else if(sceneName == "quicksort" || sceneName =="quicksort2")
 				{
 					UIManager.GetComponent<VerifyOrder>().CheckOrder("timeout","right");
 				}
-				else if(gamemode == "quickcalculate2")
+				else if(sceneName == "quickcalculate2")
 				{
 					UIManager.GetComponent<VerifyEquation>().CheckVariable(-9999,1);
 				}

@@ -36,10 +36,10 @@ public class ExitGame : MonoBehaviour {
 				if(!backedToGameOver)
 				{
 				backedToGameOver = true;
-				string gamemode = Application.loadedLevelName;
+				string sceneName = Application.loadedLevelName;
 
 				// Ends the round as a timeout, unless an answer is already being verified.
-				if(gamemode == "quickcalculate")
+				if(sceneName == "quickcalculate")
 				{
 					if(!UIManager.GetComponent<VerifyExpression>().isVerifying)
 					{
@@ -47,14 +47,14 @@ public class ExitGame : MonoBehaviour {
 					}
 				}
 				
-				else if(gamemode == "quicksort" || gamemode =="quicksort2")
+				else if(sceneName == "quicksort" || sceneName =="quicksort2")
 				{
 					if(!UIManager.GetComponent<VerifyOrder>().isVerifying)
 					{
 						UIManager.GetComponent<VerifyOrder>().CheckOrder("timeout","right");
 					}
 				}
-				else if(gamemode == "quickcalculate2")
+				else if(sceneName == "quickcalculate2")
 				{
 					if(!UIManager.GetComponent<VerifyEquation>().isVerifying)
 					{
